@@ -19,13 +19,13 @@ public class UiItemAnimacion {
         rectTransform.localEulerAngles = new Vector3(90,0,0);
     }
 
-    public void Show(float delay) {
+    public void Show(float delay = 0) {
         // Show waits one extra time_trans beyond the given delay, which lets a Hide on another
         // panel finish first.
         rectTransform.DOLocalRotate(new Vector3(0,0,0), LasVariables.time_trans).SetDelay(delay + LasVariables.time_trans);
     }
 
-    public void Hide(float delay) {
+    public void Hide(float delay = 0) {
         rectTransform.DOLocalRotate(new Vector3(90,0,0), LasVariables.time_trans).SetDelay(delay);
     }
 

@@ -83,7 +83,7 @@ public class Consola
 		if (Jugar_Root.estado == Jugar_Estado.JUGANDO && Jugar_Root.hits != null)
 		{
 			_lineas.Add("throw line: " + string.Join(", ", Jugar_Root.hits.Where(h => h.collider != null)
-				.OrderBy(h => h.distance).Select(h => h.collider.tag + " (z " + h.point.z.ToString("0.0", CultureInfo.InvariantCulture) + ")")));
+				.OrderBy(h => h.distance).Select(h => string.Format(CultureInfo.InvariantCulture, "{0} (x {1:0.0}, z {2:0.0})", h.collider.tag, h.collider.transform.position.x, h.collider.transform.position.z))));
 		}
 		return string.Join(Environment.NewLine, _lineas);
 	}

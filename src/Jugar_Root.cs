@@ -333,6 +333,7 @@ public class Jugar_Root : MonoBehaviour
 			foreach (Lib_Trofeos_Item i in _items)
 			{
 				_jugar_ui.Do_Trofeo(i);
+				Do_Sonido (_clips.trofeo_sound, 1f);
 			}
 		}
 

@@ -28,6 +28,7 @@ public class Juego
 		Jugar_Root.hits = null;
 		LasVariables.cuenta_gameovers = 0;
 		LasVariables._jefe_mascara = null;
+		salida.GetStringBuilder().Clear();
 		Console.SetOut(salida);
 		consola = Consola.Arrancar();
 	}
@@ -50,5 +51,50 @@ public class Juego
 			Host.Frame();
 		}
 		return _condicion();
+	}
+
+	/// <summary>The nearest thing in the throw line, if any.</summary>
+	public Collider Primero => Jugar_Root.hits != null && Jugar_Root.hits.Length > 0 ? Jugar_Root.hits[0].collider : null;
+
+	/// <summary>Waits until a thing with one of the tags stands first in the throw line, centred and near, then throws at it.</summary>
+	public bool Lanzar_A(params string[] _tags)
+	{
+		bool _ok = Esperar(() => Jugar_Root.puedo_disparar && Primero != null && Array.IndexOf(_tags, Primero.tag) >= 0
+			&& Mathf.Abs(Primero.transform.position.x) < 0.3f && Primero.transform.position.z < 3f);
+		if (_ok) Ejecutar("tap", "wait 0.6");
+		return _ok;
+	}
+
+	/// <summary>Throws into an empty throw line until a life is lost.</summary>
+	public void Fallar()
+	{
+		int _vidas = Jugar_Root.jugador_vidas;
+		for (int i = 0; i < 20 && Jugar_Root.jugador_vidas == _vidas && Jugar_Root.estado == Jugar_Estado.JUGANDO; i++)
+		{
+			Esperar(() => Jugar_Root.puedo_disparar && Primero == null);
+			Ejecutar("tap", "wait 0.8");
+		}
+	}
+
+	/// <summary>Throws at the platform's targets until the level goes up; lives are topped up so the game goes on.</summary>
+	public void Pasar_Nivel()
+	{
+		int _nivel = Jugar_Root.jugador_nivel;
+		for (int i = 0; i < 300 && Jugar_Root.jugador_nivel == _nivel; i++)
+		{
+			if (Jugar_Root.jugador_vidas < 2) Jugar_Root.jugador_vidas = 3;
+			Lanzar_A("MANIQUI", "JEFE_MASCARA");
+		}
+		Assert.True(Jugar_Root.jugador_nivel > _nivel);
+	}
+
+	/// <summary>A new game whose first platform, once cleared, leads to the given level.</summary>
+	public void Empezar(int _nivel)
+	{
+		Ejecutar("click GAME_NEW");
+		if (_nivel == 1) return;
+		Jugar_Root.jugador_nivel = _nivel - 1;
+		Pasar_Nivel();
+		Ejecutar("wait 1.1");
 	}
 }

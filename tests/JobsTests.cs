@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -134,18 +136,21 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job08_Ganar_un_trofeo_jugando()
+	public void Job08_Ganar_trofeos_jugando()
 	{
 		Juego _j = new Juego();
 		PlayerPrefs.SetInt("Suma_Maniquis", 9);
 		_j.Arrancar();
-		_j.Ejecutar("click GAME_NEW");
-		Assert.True(_j.Lanzar_A("MANIQUI"));
+		_j.Empezar(3);
 
-		Assert.Contains("BREAK 10 MANNEQUINS", _j.Pantalla);
-		Assert.Contains("[sound] trofeo_sound", _j.Salida);
+		string _ultimo = Regex.Matches(_j.Salida, @"item=(\w+)").Last().Groups[1].Value;
+		Lib_Trofeos _lib = _j.Root.lib_trofeos;
+		Assert.Contains(_lib.Lib_trofeos_puntos.Concat(_lib.Lib_trofeos_nivel).Concat(_lib.Lib_trofeos_combos).Concat(_lib.Lib_trofeos_maniquis).First(t => t.cod == _ultimo).copy_eng, _j.Pantalla);
+		Assert.Equal(_j.Salida.Split("ganar_trofeo").Length, _j.Salida.Split("[sound] trofeo_sound").Length);
 		Assert.Matches(@"\[analytics\] ganar_trofeo level_index=\d+, item=maniquis_10", _j.Salida);
+		Assert.Contains("[analytics] ganar_trofeo level_index=3, item=nivel_2", _j.Salida);
 		Assert.Equal(1, PlayerPrefs.GetInt("Trofeo_maniquis_10"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Trofeo_nivel_2"));
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    public enum TouchPhase { Began, Ended }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {

@@ -186,7 +186,7 @@ public class Escena
 
 		Plataforma_Jefe_Mascara _mascara = Plataforma<Plataforma_Jefe_Mascara>("plataforma_jefe_mascara");
 		GameObject _jefe = Objeto("jefe_mascara", _mascara.transform, new Vector3(0, 2, 0));
-		Collider_Con(_jefe, "JEFE_MASCARA", 3f);
+		Collider_Con(_jefe, "JEFE_MASCARA", 4f);
 		_mascara._jefe_mascara = _jefe.AddComponent<Jefe_Mascara>();
 		_mascara._jefe_mascara._plataforma = _mascara;
 		_mascara._jefe_mascara.pivo = Objeto("pivo", _jefe.transform, Vector3.zero).transform;

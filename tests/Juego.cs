@@ -13,7 +13,7 @@ public class Juego
 {
 	public Consola consola;
 	public StringWriter salida = new StringWriter();
-	readonly string carpeta = Path.Combine(Path.GetTempPath(), "prefs_" + Guid.NewGuid().ToString("N"));
+	readonly string carpeta = Path.Combine(AppContext.BaseDirectory, "prefs", Guid.NewGuid().ToString("N"));
 
 	public Juego()
 	{

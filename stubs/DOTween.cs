@@ -23,11 +23,12 @@ namespace DG.Tweening.Plugins
         public static float Lerp(float a, float b, float t) => a + (b - a) * t;
         public static int Lerp(int a, int b, float t) => (int)Math.Round(a + (b - a) * t);
 
-        /// <summary>Writes the end text over the start text, one character at a time.</summary>
+        /// <summary>Writes the end text over the start text, one character at a time, while the length goes from one to the other.</summary>
         public static string Lerp(string a, string b, float t)
         {
             int n = (int)Math.Round(b.Length * t);
-            return b.Substring(0, n) + (a.Length > n ? a.Substring(n) : "");
+            int length = Math.Min(a.Length, (int)Math.Round(a.Length + (b.Length - a.Length) * t));
+            return b.Substring(0, n) + (length > n ? a.Substring(n, length - n) : "");
         }
 
         public static Vector3 Shake(Vector3 start, float strength, float t, bool fadeOut) =>

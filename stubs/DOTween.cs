@@ -203,15 +203,14 @@ namespace DG.Tweening
 
     public static class Shortcuts
     {
-        static Tween Move(Transform t, Vector3 end, float d) => DOTween.Make(t, () => t.position, v => t.position = v, end, d, Vector3.Lerp);
-        static Tween LocalMove(Transform t, Vector3 end, float d) => DOTween.Make(t, () => t.localPosition, v => t.localPosition = v, end, d, Vector3.Lerp);
-
-        public static Tween DOMove(this Transform t, Vector3 endValue, float duration) => Move(t, endValue, duration);
+        public static Tween DOMove(this Transform t, Vector3 endValue, float duration) =>
+            DOTween.Make(t, () => t.position, v => t.position = v, endValue, duration, Vector3.Lerp);
         public static Tween DOMoveY(this Transform t, float endValue, float duration) =>
             DOTween.Make(t, () => t.position.y, v => t.position = new Vector3(t.position.x, v, t.position.z), endValue, duration, TweenPlugins.Lerp);
         public static Tween DOMoveZ(this Transform t, float endValue, float duration) =>
             DOTween.Make(t, () => t.position.z, v => t.position = new Vector3(t.position.x, t.position.y, v), endValue, duration, TweenPlugins.Lerp);
-        public static Tween DOLocalMove(this Transform t, Vector3 endValue, float duration) => LocalMove(t, endValue, duration);
+        public static Tween DOLocalMove(this Transform t, Vector3 endValue, float duration) =>
+            DOTween.Make(t, () => t.localPosition, v => t.localPosition = v, endValue, duration, Vector3.Lerp);
         public static Tween DOLocalMoveY(this Transform t, float endValue, float duration) =>
             DOTween.Make(t, () => t.localPosition.y, v => t.localPosition.y = v, endValue, duration, TweenPlugins.Lerp);
 

@@ -29,12 +29,13 @@ public class Parent_Plataformas : MonoBehaviour
         Gen_Plataforma();
     }
     /// <summary>
-    /// Kills running tweens first so the rotation loop doesn't fight the drop.
+    /// Kills running tweens first so the rotation loop doesn't fight the drop. A killed rotation
+    /// never reaches Rotar_OnComplete, so its flag is cleared here for a later continue.
     /// </summary>
     public void Do_Game_Over()
     {
         if (curr_plat_go == null) return;
-        curr_plat_go.transform.DOKill();
+        if (curr_plat_go.transform.DOKill() > 0) curr_plat_scr.rotando = false;
         curr_plat_go.transform.DOLocalMoveY(-10, 2f);
     }
 
@@ -56,12 +57,14 @@ public class Parent_Plataformas : MonoBehaviour
         Invoke("Gen_Plataforma", 1f);
     }
     /// <summary>
-    /// Resumes the existing platform's rotation if it still exists; otherwise builds a new one.
+    /// Raises the existing platform again, in case a game over lowered it, and resumes its
+    /// rotation if it still exists; otherwise builds a new one.
     /// </summary>
     public void Do_Game_Continue()
     {
         if(curr_plat_go != null)
         {
+            curr_plat_go.transform.DOLocalMoveY(0, 2f).SetEase(Ease.OutExpo);
             curr_plat_scr.Rotar();
         } else
         {

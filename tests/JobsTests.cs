@@ -191,6 +191,14 @@ public class JobsTests
 		Assert.DoesNotContain("CONTINUE?", _j.Pantalla);
 		Assert.True(_plataforma == _j.Root._parent_plataformas.curr_plat_go);
 		Assert.True(_j.Lanzar_A("MANIQUI"));
+
+		// Yes tapped just after no, while the panel still shows: the lowered platform rises and turns again.
+		while (Jugar_Root.estado == Jugar_Estado.JUGANDO) _j.Fallar();
+		_j.Ejecutar("wait 2", "click GAME_NEW", "wait 2");
+		Jugar_Root.jugador_nivel = 5;
+		while (Jugar_Root.estado == Jugar_Estado.JUGANDO) _j.Fallar();
+		_j.Ejecutar("wait 1.7", "continue no", "continue yes");
+		Assert.True(_j.Lanzar_A("MANIQUI"));
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public class ElItemLista : MonoBehaviour {
 			img.sprite = _i;
 		}
 		txt_copy.text = _t;
-		transform.localScale = Vector2.one;
+		transform.localScale = Vector3.one;
 	}
 
 }

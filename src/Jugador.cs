@@ -18,8 +18,8 @@ public class Jugador : MonoBehaviour
 
 	private void Start()
 	{
-		// These colours are added to a static list on every Start, so a reloaded scene appends
-		// duplicates.
+		// The static list is emptied first, so a reloaded scene doesn't append duplicates.
+		LasVariables.colores_trail.Clear ();
 		LasVariables.colores_trail.Add (Color.blue);
 		LasVariables.colores_trail.Add (Color.green);
 		LasVariables.colores_trail.Add (Color.yellow);

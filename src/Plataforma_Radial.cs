@@ -127,6 +127,7 @@ public class Plataforma_Radial : Plataforma {
 
             lista_items_volatiles.Add(item_clon.transform);
             itemMalla.suma_items++;
+            itemMalla.obstaculos++;
             // An obstacle closes its spoke at two items instead of three, so it may be the last
             // item on that spoke.
             if(itemMalla.suma_items >= 2) {
@@ -196,13 +197,13 @@ public class Plataforma_Radial : Plataforma {
         Item_Malla_Radial itemMalla = malla_radial[id_malla];
         itemMalla.suma_items--;
 
-        // A spoke angle is dropped from giros only once its count reaches zero.
+        // A spoke angle is dropped from giros once only obstacles are left on it.
         List<float> new_list = new List<float>();
         foreach(float f in giros) {
             if(itemMalla.giro != f) {
                 new_list.Add(f);
             } else {
-                if(itemMalla.suma_items != 0) new_list.Add(f);
+                if(itemMalla.suma_items != itemMalla.obstaculos) new_list.Add(f);
             }
         }
         giros = new_list;
@@ -215,4 +216,5 @@ public class Item_Malla_Radial {
     public int id;
     public float giro = 0;
     public int suma_items = 0;
+    public int obstaculos = 0;
 }

@@ -24,17 +24,17 @@ public class ElPanel_Trofeos : ElPanel
 
     public override void LocalRun(){
 
-        // Despite its name, w is the screen height. Title and back bars take 15% each and the list
-        // the rest, e.g. 1920 gives 288, 1344 and 288.
-        float w = LasVariables.screen_size.y;
+        // Title and back bars take 15% of the screen height each and the list the rest, e.g. 1920
+        // gives 288, 1344 and 288.
+        float h = LasVariables.screen_size.y;
 
-        float h_panel = w * 0.15f;
-        float h_botones = w - h_panel*2f;
+        float h_panel = h * 0.15f;
+        float h_botones = h - h_panel*2f;
 
         anim_panel_titulo.Run(new Vector2(0f,0f),new Vector2(LasVariables.screen_size.x,h_panel));
         anim_panel_botones.Run(new Vector2(0f,-h_panel),new Vector2(LasVariables.screen_size.x,h_botones));
         // Placed so the back bar's bottom meets the screen bottom.
-        anim_panel_back.Run(new Vector2(0f,-w+h_panel),new Vector2(LasVariables.screen_size.x,h_panel));
+        anim_panel_back.Run(new Vector2(0f,-h+h_panel),new Vector2(LasVariables.screen_size.x,h_panel));
 
         // A zero-length fade hides the background at once, so Show fades in from transparent.
         imagen_fondo.DOFade(0f,0f);
@@ -92,14 +92,14 @@ public class ElPanel_Trofeos : ElPanel
             GameObject go = Instantiate(prefab_trofeo,contenedor_trofeos) as GameObject;
             // The running count keeps items in generation order across all four lists.
             go.transform.SetSiblingIndex(suma_botones);
-            ElItemLista_Trofeo txt = go.GetComponent<ElItemLista_Trofeo>();
+            ElItemLista_Trofeo boton = go.GetComponent<ElItemLista_Trofeo>();
                 
             Sprite sp = item.ok_save ? item.icono : lib_trofeos.icono_bloqueado;
 
-            txt.item_lib = item;
-            txt.Run(sp,item.copy_eng);
+            boton.item_lib = item;
+            boton.Run(sp,item.copy_eng);
                 
-            ListaBotones.Add(txt);
+            ListaBotones.Add(boton);
 
             suma_botones ++;
         }

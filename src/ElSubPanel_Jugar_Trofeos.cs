@@ -109,10 +109,10 @@ public class TrofeoGrafico{
 		_RectTransform.localPosition = pos_ini;
 		_text.text = trofeo.copy_eng;
 		_img.sprite = trofeo.icono;
-		_RectTransform.DOLocalMove(pos,0.25f).OnComplete(On_Completenetrando);
+		_RectTransform.DOLocalMove(pos,0.25f).OnComplete(On_Complete_Entrando);
 		animando = true;
 	}
-	void On_Completenetrando(){
+	void On_Complete_Entrando(){
 		_RectTransform.DOKill();
 		_RectTransform.DOLocalMove(pos_ini+new Vector2(0f,-(suma*size.y)),0.5f).SetDelay(5f).OnStart(On_Start_Saliendo).OnComplete(On_Complete_Anim);
 	}
@@ -143,6 +143,6 @@ public class TrofeoGrafico{
 		suma ++;
 
 		_RectTransform.DOKill();
-		_RectTransform.DOLocalMove(pos+new Vector2(0f,-(suma*size.y)),0.25f).OnComplete(On_Completenetrando);
+		_RectTransform.DOLocalMove(pos+new Vector2(0f,-(suma*size.y)),0.25f).OnComplete(On_Complete_Entrando);
 	}
 }

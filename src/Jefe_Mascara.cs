@@ -29,17 +29,17 @@ public class Jefe_Mascara : MonoBehaviour
 
 		// The spawn point is at least 3 units off centre, to a random side, and z is random within
 		// the range.
-		Vector3 _max_rgo = new Vector3(0, 2, Random.Range(-rango_mov_rutina_1, rango_mov_rutina_1));
+		Vector3 _pos_inicial = new Vector3(0, 2, Random.Range(-rango_mov_rutina_1, rango_mov_rutina_1));
 		if (_xrnd >= 0f)
 		{
-			_max_rgo.x = Random.Range(3f, rango_mov_rutina_1);
+			_pos_inicial.x = Random.Range(3f, rango_mov_rutina_1);
 		}
 		else
 		{
-			_max_rgo.x = Random.Range(-rango_mov_rutina_1, -3f);
+			_pos_inicial.x = Random.Range(-rango_mov_rutina_1, -3f);
 		}
 
-		transform.localPosition = _max_rgo;
+		transform.localPosition = _pos_inicial;
 	}
 
 	public void Run()

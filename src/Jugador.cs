@@ -116,10 +116,9 @@ public class Jugador : MonoBehaviour
 	{
 		Arma_Lib_Item _item = lib_armas.armas[arma_actual];
 
-		GameObject _obj = Instantiate(_item.prefab, transform.position + new Vector3(0, 0, -5), transform.rotation);
-		bala_actual = _obj;
-		Proyectil _trail = bala_actual.GetComponent<Proyectil>();
-		_trail._root = _root;
+		bala_actual = Instantiate(_item.prefab, transform.position + new Vector3(0, 0, -5), transform.rotation);
+		Proyectil _proyectil = bala_actual.GetComponent<Proyectil>();
+		_proyectil._root = _root;
 		bala_actual.transform.DOMove(transform.position, 0.5f).SetEase(Ease.OutExpo);
 	}
 

@@ -112,9 +112,9 @@ public class Plataforma_Matriz : Plataforma {
 
         // Again keeps one cell back for the life coin; the exclusive upper bound means at least
         // one more cell can stay empty.
-        int trez_ids_disp = gen_vida ? malla_ids.Count - 1 : malla_ids.Count;
+        int cant_ids_disponibles = gen_vida ? malla_ids.Count - 1 : malla_ids.Count;
 
-        int r = Random.Range(0, trez_ids_disp);
+        int r = Random.Range(0, cant_ids_disponibles);
 
         for(int i=0; i<r; i++) {
 

@@ -16,7 +16,7 @@ public class ElItemLista_Config : ElItemLista {
 	public void SetUp(string _cod, Sprite sprite_back) {
 		codigo_config = _cod;
 		// A missing key reads as 0, so every option starts off until the player stores a value.
-		go_toggle.GetComponent<Toggle>().isOn = PlayerPrefs.GetInt("Config_" + _cod) == 0 ? false : true;
+		go_toggle.GetComponent<Toggle>().isOn = PlayerPrefs.GetInt("Config_" + _cod) != 0;
 		imagen_background.sprite = sprite_back;
 	}
 

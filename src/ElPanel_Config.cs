@@ -59,7 +59,7 @@ public class ElPanel_Config : ElPanel {
 
 		BorrarChilds(contenedor_lista);
 		foreach(Lib_Configs_Item item in lib_configs.lib) {
-			GameObject new_item = (GameObject)Instantiate(prefab_btn, contenedor_lista);
+			GameObject new_item = Instantiate(prefab_btn, contenedor_lista);
 			new_item.transform.SetSiblingIndex(suma_botones);
 			ElItemLista_Config elItemLista = new_item.GetComponent<ElItemLista_Config>();
 			elItemLista.Run(null ,item.copy_eng);

@@ -117,7 +117,7 @@ public class ElPanel_PopUp_Puntos : ElPanel
 	void PosicionPopUp(Vector3 _pos){
 		// Localizamos la vida y localizamos el popup de puntos
 		Vector2 pos;
-		Vector2 view_pos = (Vector2) Camera.main.WorldToScreenPoint(_pos);
+		Vector2 view_pos = Camera.main.WorldToScreenPoint(_pos);
 		// A null camera is what this call takes for a screen-space overlay canvas.
 		RectTransformUtility.ScreenPointToLocalPointInRectangle(LasVariables.canvasRect, view_pos, null, out pos);
 

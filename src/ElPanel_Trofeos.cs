@@ -89,7 +89,7 @@ public class ElPanel_Trofeos : ElPanel
         foreach(Lib_Trofeos_Item item in lista){
                 
             // Generamos
-            GameObject go = Instantiate(prefab_trofeo,contenedor_trofeos) as GameObject;
+            GameObject go = Instantiate(prefab_trofeo,contenedor_trofeos);
             // The running count keeps items in generation order across all four lists.
             go.transform.SetSiblingIndex(suma_botones);
             ElItemLista_Trofeo boton = go.GetComponent<ElItemLista_Trofeo>();

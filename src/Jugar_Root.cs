@@ -93,10 +93,9 @@ public class Jugar_Root : MonoBehaviour
 	{
 		puedo_disparar = false;
 
-		string _s = "level_fail";
 		Dictionary<string, object> _d = new Dictionary<string, object>();
 		_d.Add("level_index", jugador_nivel);
-		Analytics.CustomEvent(_s, _d);
+		Analytics.CustomEvent("level_fail", _d);
 
 		estado = Jugar_Estado.GAME_OVER;
 
@@ -148,10 +147,9 @@ public class Jugar_Root : MonoBehaviour
 
 	public void On_ShowRewardedAd_Complete (String str)
 	{
-		string _s = "level_continue";
 		Dictionary<string, object> _d = new Dictionary<string, object>();
 		_d.Add("level_index", jugador_nivel);
-		Analytics.CustomEvent(_s, _d);
+		Analytics.CustomEvent("level_continue", _d);
 
 		ya_continue_partida = true;
 		jugador_vidas = 3;
@@ -313,10 +311,9 @@ public class Jugar_Root : MonoBehaviour
 	{
 		puedo_disparar = false;
 
-		string _s = "level_complete";
 		Dictionary<string, object> _d = new Dictionary<string, object>();
 		_d.Add("level_index", jugador_nivel);
-		Analytics.CustomEvent(_s, _d);
+		Analytics.CustomEvent("level_complete", _d);
 
 		Do_Sonido(_clips.level_sound, 0.2f);
 		// The level is raised before the player, UI and camera are notified, because they read the

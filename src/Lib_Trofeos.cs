@@ -25,19 +25,19 @@ public class Lib_Trofeos : MonoBehaviour
     {
         foreach (Lib_Trofeos_Item _lp in Lib_trofeos_puntos)
         {
-            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) == 0 ? false : true;
+            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) != 0;
         }
         foreach (Lib_Trofeos_Item _lp in Lib_trofeos_nivel)
         {
-            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) == 0 ? false : true;
+            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) != 0;
         }
         foreach(Lib_Trofeos_Item _lp in Lib_trofeos_combos)
         {
-            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) == 0 ? false : true;
+            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) != 0;
         }
         foreach(Lib_Trofeos_Item _lp in Lib_trofeos_maniquis)
         {
-            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) == 0 ? false : true;
+            _lp.ok_save = PlayerPrefs.GetInt("Trofeo_" + _lp.cod) != 0;
         }
     }
 

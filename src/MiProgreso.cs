@@ -38,9 +38,9 @@ public class MiProgreso
 
         // These keys assume the config library contains cods "musica", "sound_fx" and "vibracion";
         // otherwise they read as 0, which is off.
-        Config_musica = PlayerPrefs.GetInt("Config_musica") == 0 ? false : true;
-        Config_sound_fx = PlayerPrefs.GetInt("Config_sound_fx") == 0 ? false : true;
-        Config_vibracion = PlayerPrefs.GetInt("Config_vibracion") == 0 ? false : true;
+        Config_musica = PlayerPrefs.GetInt("Config_musica") != 0;
+        Config_sound_fx = PlayerPrefs.GetInt("Config_sound_fx") != 0;
+        Config_vibracion = PlayerPrefs.GetInt("Config_vibracion") != 0;
 
         _c.Invoke("ok");
     }

@@ -79,10 +79,9 @@ public class Parent_Plataformas : MonoBehaviour
     private void Gen_Plataforma()
     {
         if (Jugar_Root.estado != Jugar_Estado.JUGANDO) return;
-        string _ev = "level_start";
         Dictionary<string, object> _dic = new Dictionary<string, object>();
         _dic.Add("level_index", Jugar_Root.jugador_nivel);
-        Analytics.CustomEvent(_ev, _dic);
+        Analytics.CustomEvent("level_start", _dic);
         // Checked before the 5 test, since multiples of 10 are also multiples of 5 and get the
         // tougher boss.
         if (Jugar_Root.jugador_nivel % 10 == 0) //bravo
@@ -105,7 +104,7 @@ public class Parent_Plataformas : MonoBehaviour
 
             curr_plat_go = _go;
 
-            bool _gen_vida = Jugar_Root.jugador_nivel % LasVariables.ciclo_generar_moneda_vida == 0 ? true : false;
+            bool _gen_vida = Jugar_Root.jugador_nivel % LasVariables.ciclo_generar_moneda_vida == 0;
 
             Plataforma _p = _go.GetComponent<Plataforma>();
             _p._parent_plataformas = this;
@@ -127,7 +126,7 @@ public class Parent_Plataformas : MonoBehaviour
         curr_plat_go = _go;
 
         // Uses the fixed 3 instead of ciclo_generar_moneda_vida.
-        bool _gen_vida = Jugar_Root.jugador_nivel % 3 == 0 ? true : false; 
+        bool _gen_vida = Jugar_Root.jugador_nivel % 3 == 0; 
         Plataforma _p = _go.GetComponent<Plataforma>();
         _p._parent_plataformas = this;
         _p.Iniciar(_gen_vida);

@@ -26,7 +26,7 @@ public class Plataforma_Jefe1 : Plataforma {
 
             GameObject item_go = item.prefab;
 
-            GameObject mi_maniqui_go = (GameObject)Instantiate(item_go,
+            GameObject mi_maniqui_go = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
 
@@ -70,7 +70,7 @@ public class Plataforma_Jefe1 : Plataforma {
 
                 GameObject item_go = item.prefab;
 
-                GameObject mi_maniqui_go = (GameObject)Instantiate(item_go,
+                GameObject mi_maniqui_go = Instantiate(item_go,
                                                                 transform.position,
                                                                 transform.rotation);
 
@@ -108,7 +108,7 @@ public class Plataforma_Jefe1 : Plataforma {
               
                 GameObject item_go = lib_maniquis.moneda_vida;
 
-                GameObject moneda_go = (GameObject)Instantiate(item_go,
+                GameObject moneda_go = Instantiate(item_go,
                                                                 transform.position,
                                                                 transform.rotation);
 

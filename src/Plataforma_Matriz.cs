@@ -41,7 +41,7 @@ public class Plataforma_Matriz : Plataforma {
 
             Maniqui_Lib_Item item = lib_maniquis.maniquis[Random.Range(0,lib_maniquis.maniquis.Length)];
             GameObject item_go = item.prefab;
-            GameObject item_clon =  (GameObject)Instantiate(item_go,
+            GameObject item_clon = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
 
@@ -79,7 +79,7 @@ public class Plataforma_Matriz : Plataforma {
 
             Maniqui_Lib_Item item = lib_maniquis.maniquis_especiales[Random.Range(0,lib_maniquis.maniquis_especiales.Length)];
             GameObject item_go = item.prefab;
-            GameObject item_clon =  (GameObject)Instantiate(item_go,
+            GameObject item_clon = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
 
@@ -125,7 +125,7 @@ public class Plataforma_Matriz : Plataforma {
 
             Maniqui_Lib_Item item = lib_maniquis.obstaculos[Random.Range(0,lib_maniquis.obstaculos.Length)];
             GameObject item_go = item.prefab;
-            GameObject item_clon = (GameObject)Instantiate(item_go, transform.position, transform.rotation);
+            GameObject item_clon = Instantiate(item_go, transform.position, transform.rotation);
             item_clon.transform.parent = parent_items;
             item_clon.transform.localPosition = new Vector3(margen_x + (list_2d.x*distancia),
                                                                     0,
@@ -196,7 +196,7 @@ public class Plataforma_Matriz : Plataforma {
 
             GameObject item_go = lib_maniquis.moneda_vida;
 
-            GameObject moneda_go = (GameObject)Instantiate(item_go,
+            GameObject moneda_go = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
 

@@ -30,7 +30,7 @@ public class Plataforma_Radial : Plataforma {
             Maniqui_Lib_Item item = lib_maniquis.maniquis[Random.Range(0,lib_maniquis.maniquis.Length)];
 
             GameObject item_go = item.prefab;
-            GameObject item_clon =  (GameObject)Instantiate(item_go,
+            GameObject item_clon = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
             item_clon.name = "item_" + (30f*i);
@@ -75,7 +75,7 @@ public class Plataforma_Radial : Plataforma {
             Maniqui_Lib_Item item = lib_maniquis.maniquis_especiales[Random.Range(0,lib_maniquis.maniquis_especiales.Length)];
 
             GameObject item_go = item.prefab;
-            GameObject item_clon =  (GameObject)Instantiate(item_go,
+            GameObject item_clon = Instantiate(item_go,
                                                             transform.position,
                                                             transform.rotation);
             item_clon.name = "item_" + (30f*i);
@@ -114,7 +114,7 @@ public class Plataforma_Radial : Plataforma {
             Maniqui_Lib_Item item = lib_maniquis.obstaculos[Random.Range(0,lib_maniquis.obstaculos.Length)];
 
             GameObject item_go = item.prefab;
-            GameObject item_clon =  (GameObject)Instantiate(item_go, transform.position, transform.rotation);
+            GameObject item_clon = Instantiate(item_go, transform.position, transform.rotation);
                                                           
             
             item_clon.transform.parent = parent_items;
@@ -157,8 +157,7 @@ public class Plataforma_Radial : Plataforma {
     int CalcRes() {
         int n = Mathf.FloorToInt(Jugar_Root.jugador_nivel/5) + 1;
         int min = 1;
-        int max = 0;
-        max = n * 5;
+        int max = n * 5;
         if(max > 24) {
             max = 24;
         }

@@ -45,7 +45,7 @@ public class ElPanel_Continuar : ElPanel
 		cuenta_tiempo = 16;
 		text_best_score.text = "CONTINUE?";
 		// Shows the starting count before the first tween replaces it with 15.
-		text_last_score.text = ""+16;
+		text_last_score.text = ""+cuenta_tiempo;
 
 		AnimarTiempo ();
 

@@ -130,7 +130,7 @@ public class ElPanel_PopUp_Puntos : ElPanel
 		float idur = 0.1f;
 		float odur = 0.2f;
 		// Both tweens start now, so the shrink ends at delay + odur, which is exactly time_combo:
-		// with 1.0 it runs from 0.8 to 1.0.
+		// with 1.5 it runs from 1.3 to 1.5.
 		float delay = LasVariables.time_combo - odur;
 
 		popupRect.DOKill();

@@ -125,8 +125,7 @@ public class Parent_Plataformas : MonoBehaviour
         _go.transform.localPosition = new Vector3(0f, -10f, 0f);
         curr_plat_go = _go;
 
-        // Uses the fixed 3 instead of ciclo_generar_moneda_vida.
-        bool _gen_vida = Jugar_Root.jugador_nivel % 3 == 0; 
+        bool _gen_vida = Jugar_Root.jugador_nivel % LasVariables.ciclo_generar_moneda_vida == 0;
         Plataforma _p = _go.GetComponent<Plataforma>();
         _p._parent_plataformas = this;
         _p.Iniciar(_gen_vida);

@@ -179,7 +179,7 @@ public class Plataforma : MonoBehaviour
         }
         float _target = giros[Random.Range(0, giros.Count)];
         // Mirrors the stop as 360 − target, e.g. 90 gives 270.
-        float _real = 180 - _target + 180;
+        float _real = 360 - _target;
 
         giros.Remove(_target);
 

@@ -54,7 +54,7 @@ public class ElPanel_Continuar : ElPanel
 		image_gameover.DOFade (0f, 0f);
 		image_gameover.DOFade (1f, LasVariables.time_intro);
 
-		base.gameObject.SetActive (true);
+		gameObject.SetActive (true);
 
 		anim_panel_logo.Show ();
 		anim_panel_score.Show (0.1f); 

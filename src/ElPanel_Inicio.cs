@@ -42,7 +42,7 @@ public class ElPanel_Inicio : ElPanel
 
 	public override void Show()
 	{
-		base.gameObject.SetActive (true);
+		gameObject.SetActive (true);
 
 		// INICIALIZADORES
 		text_last_score.text = string.Empty;
@@ -59,7 +59,7 @@ public class ElPanel_Inicio : ElPanel
 
 	public void Show_GameOver()
 	{	
-		base.gameObject.SetActive (true);
+		gameObject.SetActive (true);
 
 		// nivel - puntos
 		text_last_score.text = "[LAST] SCORE: " + Jugar_Root.jugador_puntos + ", LEVEL: " + Jugar_Root.jugador_nivel;
